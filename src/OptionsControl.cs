@@ -130,7 +130,7 @@ public class OptionsControl : AuxController
 
     /// <summary>
     /// Only the first tutorial page reacts here. A mouse-button press closes it and turns sequencer
-    /// input back on.
+    /// input back on, once mouseAllowed: the press on the help button that opened it does not.
     /// </summary>
     public void Update()
     {
@@ -140,7 +140,7 @@ public class OptionsControl : AuxController
                 if (Input.GetMouseButtonUp(0))
                     mouseAllowed = true;
 
-                if (Input.GetMouseButtonDown(0))
+                if (Input.GetMouseButtonDown(0) && mouseAllowed)
                 {
                     mode = Mode.Off;
                     InputManager.Instance.allowed = true;
@@ -348,11 +348,13 @@ public class OptionsControl : AuxController
 				if (GUI.Button(new Rect(groupRect.x + groupRect.width * 0.5f + 20, groupRect.y + 250, 100, 40), "CLOSE"))
                 {
 					mode = Mode.Off;
+                    InputManager.Instance.allowed = true;
                 }
 
 				if (GUI.Button(new Rect(groupRect.x + groupRect.width * 0.5f - 120, groupRect.y + 250, 100, 40), "BMS Net"))
                 {
 					mode = Mode.Off;
+                    InputManager.Instance.allowed = true;
                     // Logged-in users go to the manage page; everyone else goes to login.
                     StepNet.Instance.Init(UserManager.Instance.isLoggedIn ? StepNet.Mode.Manage : StepNet.Mode.Login);
                 }
@@ -389,6 +391,7 @@ public class OptionsControl : AuxController
                 if (GUI.Button(new Rect(groupRect.x + 30, groupRect.y + 190, 100, 40), "CLOSE"))
                 {
 					mode = Mode.Off;
+                    InputManager.Instance.allowed = true;
                 }
 
                 break;
