@@ -16,7 +16,6 @@ public class Game
     public Game(RuntimePlatform platform)
     {
         Application.platform = platform;
-        Application.quitRequested = false;
         BuildScene();
 
         foreach (GameObject o in scene)

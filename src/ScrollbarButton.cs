@@ -21,9 +21,9 @@ public class ScrollbarButton : MonoBehaviour
         trackStart = transform.position;
     }
 
-    public void SetCallback(Callback value)
+    public void SetCallback(Callback method)
     {
-        callback = value;
+        callback = method;
     }
 
     /// <summary>

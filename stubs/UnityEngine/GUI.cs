@@ -71,11 +71,10 @@ namespace UnityEngine
         internal static string TextControl(string kind, Rect position, string text, int maxLength)
         {
             GUIControl control = Draw(kind, position, text);
-            control.id = drawn.Count;
-            control.editor = (TextEditor)GUIUtility.GetStateObject(typeof(TextEditor), control.id);
+            control.editor = (TextEditor)GUIUtility.GetStateObject(typeof(TextEditor), drawn.Count);
             if (control.name != null && control.name == focusName)
             {
-                GUIUtility.keyboardControl = control.id;
+                GUIUtility.keyboardControl = drawn.Count;
                 focusedName = control.name;
             }
             if (typed != null)
@@ -122,12 +121,11 @@ namespace UnityEngine
         public Rect rect;
         public string text;
         public string name;
-        public int id;
         public TextEditor editor;
 
         public override string ToString()
         {
-            return string.Format("{0} ({1}, {2}, {3}, {4}){5} {6}{7}", kind, rect.x, rect.y, rect.width, rect.height, name == null ? string.Empty : " " + name, text, editor != null && editor.hasSelection ? " [selected]" : string.Empty);
+            return string.Format("{0} ({1}, {2}, {3}, {4}){5} {6}{7}", kind, rect.x, rect.y, rect.width, rect.height, name == null ? string.Empty : " " + name, text, editor != null && editor.hasSelection && name == GUI.GetNameOfFocusedControl() ? " [selected]" : string.Empty);
         }
     }
 
@@ -290,11 +288,6 @@ namespace UnityEngine
         public void SetPixel(int x, int y, Color color)
         {
             pixels[y * width + x] = color;
-        }
-
-        public Color GetPixel(int x, int y)
-        {
-            return pixels[y * width + x];
         }
 
         public void Apply()
