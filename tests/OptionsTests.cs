@@ -96,7 +96,7 @@ public class OptionsTests
         game.Tap("LOAD");
         Assert.Equal(song, AudioPlayback.Instance.SaveData());
         Assert.Empty(GUI.drawn);
-        Assert.Equal(3, Play.Heard("ads: interstitial") - 1);
+        Assert.Equal(4, Play.Heard("ads: interstitial"));
 
         game.Press("loadButton");
         game.Tap("IMPORT");
