@@ -155,13 +155,10 @@ public class Game
             target.SendMessage(mouseMessage);
         }
 
+        GUI.BeginFrame();
+
         foreach (string message in new string[] { "Update", "LateUpdate", "OnGUI" })
         {
-            if (message == "OnGUI")
-            {
-                GUI.BeginFrame();
-            }
-
             foreach (GameObject o in scene)
             {
                 if (o.active)
@@ -274,30 +271,23 @@ public class Game
     }
 
     /// <summary>
+    /// The scene's buttons whose on object shows.
+    /// </summary>
+    public List<string> Lit()
+    {
+        return scene.FindAll(o => o.GetComponent<ToggleButton>() && o.GetComponent<ToggleButton>().on.active).ConvertAll(o => o.name);
+    }
+
+    /// <summary>
     /// The lit buttons, the tempo text, volume, reverb, the camera and the hidden objects.
     /// </summary>
     public string Status()
     {
-        List<string> lit = new List<string>();
-        List<string> hidden = new List<string>();
-
-        foreach (GameObject o in scene)
-        {
-            ToggleButton button = o.GetComponent<ToggleButton>();
-            if (button && button.on.active)
-            {
-                lit.Add(o.name);
-            }
-            if (!o.active)
-            {
-                hidden.Add(o.name);
-            }
-        }
-
+        List<string> hidden = scene.FindAll(o => !o.active).ConvertAll(o => o.name);
         AudioReverbFilter reverb = Find("EffectsController").GetComponent<AudioReverbFilter>();
         GameObject mainCamera = Find("Main Camera");
 
-        return string.Format(CultureInfo.InvariantCulture, "lit: {0} | tempo {1} | volume {2:0.00} | reverb {3:0} mB {4:0.00} s | camera {5} {6} | hidden: {7}", string.Join(" ", lit), Find("tempoBPM").GetComponent<TextMesh>().text, AudioListener.volume, reverb.reverbLevel, reverb.decayTime, mainCamera.transform.position, mainCamera.GetComponent<Camera>().orthographic ? "orthographic" : "perspective", string.Join(" ", hidden));
+        return string.Format(CultureInfo.InvariantCulture, "lit: {0} | tempo {1} | volume {2:0.00} | reverb {3:0} mB {4:0.00} s | camera {5} {6} | hidden: {7}", string.Join(" ", Lit()), Find("tempoBPM").GetComponent<TextMesh>().text, AudioListener.volume, reverb.reverbLevel, reverb.decayTime, mainCamera.transform.position, mainCamera.GetComponent<Camera>().orthographic ? "orthographic" : "perspective", string.Join(" ", hidden));
     }
 
     public void Show()

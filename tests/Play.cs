@@ -56,11 +56,6 @@ static class Play
         return output.ToString().Split('\n').Count(l => l.Trim() == line);
     }
 
-    public static string[] Lit(this Game game)
-    {
-        return game.scene.Where(o => o.GetComponent<ToggleButton>() && o.GetComponent<ToggleButton>().on.active).Select(o => o.name).ToArray();
-    }
-
     /// <summary>
     /// A song of empty pages but for the notes given.
     /// </summary>
