@@ -26,10 +26,11 @@ public class CameraSubtleMove : MonoBehaviour
 
     void Start()
     {
-        // Sweeping starts from the current orientation.
+        // Sweeping starts from the current orientation, its angles read from -180 to 180 like the
+        // limits.
         Vector3 angles = transform.eulerAngles;
-        x = angles.y;
-        y = angles.x;
+        x = (angles.y + 180) % 360 - 180;
+        y = (angles.x + 180) % 360 - 180;
 
         // Make the rigid body not change rotation
         if (rigidbody)
