@@ -47,7 +47,7 @@ public class CameraSubtleMove : MonoBehaviour
     void LateUpdate()
     {
         // Don't do anything if target is not defined
-        if ((bool)target)
+        if (target)
         {
 
             // Angles keep advancing while sway is off, so re-enabling sway resumes mid-sweep.
