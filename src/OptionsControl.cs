@@ -448,16 +448,12 @@ public class OptionsControl : AuxController
                     }
                 }
 
-                float closeXOffset = -50;
-
 				if (GUI.Button(new Rect(groupRect.x + groupRect.width * 0.5f + 100, groupRect.y + 425, 100, 40), "EXPORT"))
                 {
 					mode = Mode.Share;
                 }
 
-                closeXOffset -= 150;
-
-                if (GUI.Button(new Rect(groupRect.x + groupRect.width * 0.5f + closeXOffset, groupRect.y + 425, 100, 40), "CLOSE"))
+                if (GUI.Button(new Rect(groupRect.x + groupRect.width * 0.5f - 200, groupRect.y + 425, 100, 40), "CLOSE"))
                 {
 					mode = Mode.Off;
                     InputManager.Instance.allowed = true;
@@ -550,16 +546,12 @@ public class OptionsControl : AuxController
                     }
                 }
 
-                closeXOffset = -50;
-
 				if (GUI.Button(new Rect(groupRect.x + groupRect.width * 0.5f + 100, groupRect.y + 425, 100, 40), "IMPORT"))
                 {
 					mode = Mode.LoadShared;
                 }
 
-                closeXOffset -= 150;
-
-                if (GUI.Button(new Rect(groupRect.x + groupRect.width * 0.5f + closeXOffset, groupRect.y + 425, 100, 40), "CLOSE"))
+                if (GUI.Button(new Rect(groupRect.x + groupRect.width * 0.5f - 200, groupRect.y + 425, 100, 40), "CLOSE"))
                 {
 					mode = Mode.Off;
                     InputManager.Instance.allowed = true;
