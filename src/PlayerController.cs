@@ -28,8 +28,7 @@ public class PlayerController : AuxController
     {
         // Slider 0..1 maps to a tempo factor of 0.5..1.5. The display shows half of bpm, so 240
         // shows "120.0".
-        float f = 0.5f + newvalue;
-        AudioPlayback.Instance.SetTempo(f);
+        AudioPlayback.Instance.SetTempo(0.5f + newvalue);
         tempoBPM.text = (AudioPlayback.Instance.bpm / 2f).ToString("0.0");
     }
 

@@ -32,13 +32,11 @@ public class ReverbController : AuxController
     void ChangeDecay(float newvalue)
     {
         // Inverse of RefreshScrollbars: linear from the minimum at 0 to the maximum at 1.
-        float f = minDecay + (maxDecay - minDecay) * newvalue;
-        EffectsController.Instance.SetReverbDecay(f);
+        EffectsController.Instance.SetReverbDecay(minDecay + (maxDecay - minDecay) * newvalue);
     }
 
     void ChangeLevel(float newvalue)
     {
-        float f = minLevel + (maxLevel - minLevel) * newvalue;
-        EffectsController.Instance.SetReverbLevel(f);
+        EffectsController.Instance.SetReverbLevel(minLevel + (maxLevel - minLevel) * newvalue);
     }
 }
